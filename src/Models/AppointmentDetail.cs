@@ -1,0 +1,15 @@
+namespace Urbans.Models
+{
+    using System;
+    
+    public partial class AppointmentDetail
+    {
+        public int Id { get; set; }
+        public Nullable<int> ProviderId { get; set; }
+        public Nullable<int> CityId { get; set; }
+        public Nullable<int> StateId { get; set; }
+        public string AppDate { get; set; }
+        public string AppTime { get; set; }
+        public Nullable<int> Price { get; set; }
+    }
+}
