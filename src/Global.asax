@@ -1,0 +1,1 @@
+<%@ Application Inherits="Urbans.MvcApplication" Language="C#" %>
