@@ -73,5 +73,35 @@ namespace Urbans.Tests
             Assert.Equal("/Account/Login", page.RequestMessage.RequestUri.AbsolutePath);
             Assert.False(SignedIn);
         }
+
+        [Fact]
+        public async Task ServicePageShowsItsOwnCategoryAndProvider()
+        {
+            var page = await client.GetStringAsync("/Services/Services?data=3");
+            Assert.Contains("<h2>Tap Repair</h2>", page);
+            Assert.Contains("<p>Plumbing</p>", page);
+            Assert.Contains("Asha Home Care asha@urbans.test 555-0101", page);
+            Assert.Contains("href=\"/Cart/Booking?data=3\"", page);
+        }
+
+        [Fact]
+        public async Task CategoryGridListsOnlyItsServices()
+        {
+            var page = await client.GetStringAsync("/Services/ServiceGrid?data=1");
+            Assert.Contains("<h2>Cleaning</h2>", page);
+            Assert.Contains("Home Cleaning", page);
+            Assert.Contains("Sofa Cleaning", page);
+            Assert.DoesNotContain("Tap Repair", page);
+        }
+
+        [Fact]
+        public async Task AllServicesListsEveryService()
+        {
+            var page = await client.GetStringAsync("/Services/AllServices");
+            Assert.Contains("<h2>All Services</h2>", page);
+            Assert.Contains("Home Cleaning", page);
+            Assert.Contains("Sofa Cleaning", page);
+            Assert.Contains("Tap Repair", page);
+        }
     }
 }
