@@ -1,4 +1,5 @@
 using System.Net;
+using System.Text.Json;
 using Xunit;
 
 namespace Urbans.Tests
@@ -20,6 +21,11 @@ namespace Urbans.Tests
             var response = await client.PostAsync(path, new FormUrlEncodedContent(fields.Select(f => KeyValuePair.Create(f.Item1, f.Item2))));
             response.EnsureSuccessStatusCode();
             return response;
+        }
+
+        async Task<string> PostForUrl(string path, params (string, string)[] fields)
+        {
+            return JsonSerializer.Deserialize<string>(await (await Post(path, fields)).Content.ReadAsStringAsync());
         }
 
         bool SignedIn => cookies.GetAllCookies().Any(c => c.Name.EndsWith("AUTH"));
@@ -102,6 +108,31 @@ namespace Urbans.Tests
             Assert.Contains("Home Cleaning", page);
             Assert.Contains("Sofa Cleaning", page);
             Assert.Contains("Tap Repair", page);
+        }
+
+        [Fact]
+        public async Task BookingPageShowsTheSecondServiceOfACategoryWithItsProvider()
+        {
+            var page = await client.GetStringAsync("/Cart/Booking?data=2");
+            Assert.Contains("<h2>Sofa Cleaning</h2>", page);
+            Assert.Contains("Ravi Fixers ravi@urbans.test", page);
+            Assert.Contains("name=\"ProviderId\" value=\"2\"", page);
+        }
+
+        [Fact]
+        public async Task SaveDataLeadsToThePaymentPageOfTheAppointment()
+        {
+            var url = await PostForUrl("/Cart/SaveData", ("ProviderId", "2"), ("Price", "25"), ("AppDate", "2027-01-15"), ("AppTime", "10:30"));
+            Assert.StartsWith("/Cart/PaymentType?data=", url);
+            Assert.Contains("Ravi Fixers 2027-01-15 10:30 25", await client.GetStringAsync(url));
+        }
+
+        [Fact]
+        public async Task BookLeadsToSuccess()
+        {
+            var url = await PostForUrl("/Cart/book", ("ProviderID", "2"), ("date", "2027-01-15"), ("time", "10:30"), ("mode", "Cash"), ("Total", "25"), ("Status", "Booked"));
+            Assert.Equal("/Cart/Success", url);
+            Assert.Contains("Your booking is made.", await client.GetStringAsync(url));
         }
     }
 }

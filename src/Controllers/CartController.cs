@@ -13,8 +13,8 @@ namespace Urbans.Controllers
         public ActionResult Booking(int data)
         {
 
-            var Service = ub.Mst_Services.Where(x => x.CategoryID == data).FirstOrDefault();
-            var Provider = ub.Mst_ProviderSignin.Where(x => x.Id == Service.Id).FirstOrDefault();
+            var Service = ub.Mst_Services.Where(x => x.Id == data).FirstOrDefault();
+            var Provider = ub.Mst_ProviderSignin.Where(x => x.Id == Service.ProviderID).FirstOrDefault();
             ViewBag.CatName = ub.Mst_Category.Where(x => x.Id == Service.CategoryID).FirstOrDefault().Categories;
             ViewBag.Service = Service;
             ViewBag.Provider = Provider;
