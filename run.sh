@@ -44,7 +44,7 @@ trap 'kill $servers' EXIT
 for i in $(seq 60); do curl -sf -o /dev/null "http://127.0.0.1:$PORT/" && break; sleep 1; done
 echo "Serving http://127.0.0.1:$PORT/"
 if [ "$1" = test ]; then
-    SITE="http://127.0.0.1:$PORT/" dotnet test tests
+    SITE="http://127.0.0.1:$PORT/" DB="$PWD/src/App_Data/Urban.db" dotnet test tests
 else
     wait
 fi

@@ -62,6 +62,7 @@ namespace Urbans.Tests
             Assert.Equal("/", home.RequestMessage.RequestUri.AbsolutePath);
             Assert.Contains("Sofa Cleaning", await home.Content.ReadAsStringAsync());
             Assert.True(SignedIn);
+            Assert.DoesNotContain("secret", File.ReadAllText(Environment.GetEnvironmentVariable("DB")));
         }
 
         [Fact]

@@ -8,9 +8,10 @@ CREATE TABLE Bookings (ID INTEGER PRIMARY KEY AUTOINCREMENT, service nvarchar, P
 CREATE VIEW Mst_ProviderDetails AS SELECT Id AS ID, PName AS ProviderName FROM Mst_ProviderSignin;
 
 INSERT INTO Mst_Category (Categories, Active) VALUES ('Cleaning', 1), ('Plumbing', 1);
+-- Passwords asha123 and ravi123, hashed
 INSERT INTO Mst_ProviderSignin (PName, Email, Password, Phone) VALUES
-  ('Asha Home Care', 'asha@urbans.test', 'asha123', '555-0101'),
-  ('Ravi Fixers', 'ravi@urbans.test', 'ravi123', '555-0102');
+  ('Asha Home Care', 'asha@urbans.test', 'AHIcg7pnEmDQimmwBju3lBVna4gS6OI2/LaJMFYMIALRVzmDaLjJf3DfEI3rTvkDlA==', '555-0101'),
+  ('Ravi Fixers', 'ravi@urbans.test', 'AKQ5Xf+DIWPkkFpOW7zM8ZamOrREKQwS/nb87I0GYDOU29OVIU/L1zbi0zMFfVv/mA==', '555-0102');
 INSERT INTO Mst_LoginDetails (Name, Email, Password, Phone, IsProvider) SELECT PName, Email, Password, Phone, 1 FROM Mst_ProviderSignin;
 INSERT INTO Mst_Services (CategoryID, Services, Price, ProviderID, Description, Active) VALUES
   (1, 'Home Cleaning', 40, 1, 'Dusting, mopping and bathrooms for a whole flat.', 1),

@@ -2,6 +2,7 @@ using System;
 using System.Data.Entity;
 using System.Linq;
 using System.Web;
+using System.Web.Helpers;
 using System.Web.Mvc;
 using System.Web.UI;
 using Urbans.Models;
@@ -23,10 +24,10 @@ namespace Urbans.Controllers
             try
             {
 
-                Boolean authen = urban.Mst_LoginDetails.Any(u => u.Email == model.Email && u.Password == model.Password);
+                Boolean authen = urban.Mst_LoginDetails.Where(u => u.Email == model.Email).AsEnumerable().Any(u => Crypto.VerifyHashedPassword(u.Password, model.Password ?? ""));
                 if (authen)
                 {
-                    var customer = urban.Mst_LoginDetails.Where(x => x.Email == model.Email && x.Password == model.Password).FirstOrDefault();
+                    var customer = urban.Mst_LoginDetails.Where(x => x.Email == model.Email).AsEnumerable().FirstOrDefault(x => Crypto.VerifyHashedPassword(x.Password, model.Password ?? ""));
                     Session["UserDetails"] = customer;
                     System.Web.Security.FormsAuthentication.SetAuthCookie(customer.Name, false);
                     return RedirectToAction("Index", "Home");
@@ -64,7 +65,7 @@ namespace Urbans.Controllers
                         {
                             Email = Model.Email,
                             PName = Model.PName,
-                            Password = Model.Password,
+                            Password = Crypto.HashPassword(Model.Password ?? ""),
                             Phone = Model.Phone
                         };
                         urban.Mst_ProviderSignin.Add(pro);
@@ -74,7 +75,7 @@ namespace Urbans.Controllers
                             Mst_LoginDetails loginDetails = new Mst_LoginDetails
                             {
                                 Name=Model.PName,
-                                Password = Model.Password,
+                                Password = Crypto.HashPassword(Model.Password ?? ""),
                                 Phone = Model.Phone,
                                 Email = Model.Email,
                                 IsProvider = true
@@ -125,7 +126,7 @@ namespace Urbans.Controllers
                         {
                             Email = Model.Email,
                             Name = Model.Name,
-                            Password = Model.Password,
+                            Password = Crypto.HashPassword(Model.Password ?? ""),
                             Phone = Model.Phone
                         };
                         urban.Mst_UserSignin.Add(userSignin);
@@ -135,7 +136,7 @@ namespace Urbans.Controllers
                             Mst_LoginDetails loginDetails = new Mst_LoginDetails
                             {
                                 Name = Model.Name,
-                                Password = Model.Password,
+                                Password = Crypto.HashPassword(Model.Password ?? ""),
                                 Phone = Model.Phone,
                                 Email = Model.Email,
                                 IsProvider = false
