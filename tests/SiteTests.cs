@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Net;
 using System.Text.Json;
 using Xunit;
@@ -26,6 +27,12 @@ namespace Urbans.Tests
         async Task<string> PostForUrl(string path, params (string, string)[] fields)
         {
             return JsonSerializer.Deserialize<string>(await (await Post(path, fields)).Content.ReadAsStringAsync());
+        }
+
+        static string Query(string sql)
+        {
+            var db = new ProcessStartInfo("sqlite3", new[] { Environment.GetEnvironmentVariable("DB"), sql }) { RedirectStandardOutput = true };
+            return Process.Start(db).StandardOutput.ReadToEnd().Trim();
         }
 
         bool SignedIn => cookies.GetAllCookies().Any(c => c.Name.EndsWith("AUTH"));
@@ -133,6 +140,7 @@ namespace Urbans.Tests
         {
             var url = await PostForUrl("/Cart/book", ("ProviderID", "2"), ("date", "2027-01-15"), ("time", "10:30"), ("mode", "Cash"), ("Total", "25"), ("Status", "Booked"));
             Assert.Equal("/Cart/Success", url);
+            Assert.Equal("2", Query("SELECT ProviderID FROM Bookings ORDER BY ID DESC LIMIT 1"));
             Assert.Contains("Your booking is made.", await client.GetStringAsync(url));
         }
     }

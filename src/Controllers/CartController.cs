@@ -52,7 +52,7 @@ namespace Urbans.Controllers
                     IMapper Mapper1 = config.CreateMapper();
                     var Model1 = Mapper1.Map<Book, Models.Booking>(Model);
 
-                    Model1.ProviderID = "1";
+                    Model1.ProviderID = Model.ProviderID;
                     ub.Bookings.Add(Model1);
 
                     int status = ub.SaveChanges();
@@ -97,7 +97,7 @@ namespace Urbans.Controllers
                 int status = ub.SaveChanges();
                 if (status > 0)
                 {
-                    var sid = ub.AppointmentDetails.Max(x => x.Id);
+                    var sid = Model1.Id;
                     return Json("/Cart/PaymentType?data=" + sid + "", JsonRequestBehavior.AllowGet);
                 }
                 else
