@@ -89,6 +89,15 @@ namespace Urbans.Tests
         }
 
         [Fact]
+        public async Task HomeAnswersALoggedInUserWhoseSessionIsGone()
+        {
+            var home = await Post("/Account/userAuthentication", ("Email", "asha@urbans.test"), ("Password", "asha123"));
+            Assert.Equal("/Home/Provider", home.RequestMessage.RequestUri.AbsolutePath);
+            cookies.GetAllCookies()["ASP.NET_SessionId"].Expired = true;
+            Assert.Contains("Sofa Cleaning", await client.GetStringAsync("/"));
+        }
+
+        [Fact]
         public async Task ServicePageShowsItsOwnCategoryAndProvider()
         {
             var page = await client.GetStringAsync("/Services/Services?data=3");

@@ -22,7 +22,7 @@ namespace Urbans.Controllers
             else
             {
                 var loginDetails = Session["UserDetails"] as Mst_LoginDetails;
-                if (loginDetails.IsProvider == true)
+                if (loginDetails?.IsProvider == true)
                 {
                     return RedirectToAction("Provider");
                 }
