@@ -14,6 +14,7 @@ namespace Urbans.Controllers
         {
 
             var Service = ub.Mst_Services.Where(x => x.Id == data).FirstOrDefault();
+            if (Service == null) return HttpNotFound();
             var Provider = ub.Mst_ProviderSignin.Where(x => x.Id == Service.ProviderID).FirstOrDefault();
             ViewBag.CatName = ub.Mst_Category.Where(x => x.Id == Service.CategoryID).FirstOrDefault().Categories;
             ViewBag.Service = Service;

@@ -19,6 +19,7 @@ namespace Urbans.Controllers
             // data is a service Id. The provider and category lookups below read Service's
             // ProviderID and CategoryID, so it must be loaded first.
             var Service = ub.Mst_Services.Where(x => x.Id == data).FirstOrDefault();
+            if (Service == null) return HttpNotFound();
             var provider = ub.Mst_ProviderSignin.Where(x => x.Id == Service.ProviderID).FirstOrDefault();            
             ViewBag.CatName = ub.Mst_Category.Where(x => x.Id == Service.CategoryID).FirstOrDefault().Categories;
             ViewBag.Service = Service;
@@ -50,6 +51,7 @@ namespace Urbans.Controllers
                 // name.
                 var ar = ub.Mst_Services.Where(x => x.CategoryID == data).ToList();
                 var category = ub.Mst_Category.Where(x => x.Id == data).FirstOrDefault();
+                if (category == null) return HttpNotFound();
                 ViewBag.List = ar;
                 ViewBag.ServiceName = category.Categories;
                 return View();
