@@ -170,5 +170,10 @@ namespace Urbans.Controllers
         }
 
    
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) urban.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }

@@ -112,5 +112,11 @@ namespace Urbans.Controllers
                 throw ex;
             }
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) ub.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }

@@ -65,5 +65,11 @@ namespace Urbans.Controllers
         {
             return View();
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) urban.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }

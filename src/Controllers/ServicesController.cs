@@ -61,5 +61,11 @@ namespace Urbans.Controllers
                 throw ex;
             }
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) ub.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }
