@@ -50,11 +50,11 @@ namespace Urbans.Controllers
                         cfg.CreateMap<Book, Models.Booking>();
                     });
 
-                    IMapper Mapper1 = config.CreateMapper();
-                    var Model1 = Mapper1.Map<Book, Models.Booking>(Model);
+                    IMapper mapper = config.CreateMapper();
+                    var booking = mapper.Map<Book, Models.Booking>(Model);
 
-                    Model1.ProviderID = Model.ProviderID;
-                    ub.Bookings.Add(Model1);
+                    booking.ProviderID = Model.ProviderID;
+                    ub.Bookings.Add(booking);
 
                     int status = ub.SaveChanges();
                     if (status > 0)
@@ -91,15 +91,14 @@ namespace Urbans.Controllers
                     cfg.CreateMap<AppointmentDetailModel, AppointmentDetail>();
                 });
 
-                IMapper Mapper1 = config.CreateMapper();
-                var Model1 = Mapper1.Map<AppointmentDetailModel, AppointmentDetail>(model);
-                ub.AppointmentDetails.Add(Model1);
+                IMapper mapper = config.CreateMapper();
+                var appointment = mapper.Map<AppointmentDetailModel, AppointmentDetail>(model);
+                ub.AppointmentDetails.Add(appointment);
 
                 int status = ub.SaveChanges();
                 if (status > 0)
                 {
-                    var sid = Model1.Id;
-                    return Json("/Cart/PaymentType?data=" + sid + "", JsonRequestBehavior.AllowGet);
+                    return Json("/Cart/PaymentType?data=" + appointment.Id, JsonRequestBehavior.AllowGet);
                 }
                 else
                 {
