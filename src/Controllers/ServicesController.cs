@@ -31,8 +31,8 @@ namespace Urbans.Controllers
         {
             try
             {
-                var ar = ub.Mst_Services.ToList();
-                ViewBag.List = ar;
+                var services = ub.Mst_Services.ToList();
+                ViewBag.List = services;
                 // Uses the same ViewBag keys as ServiceGrid, with a fixed heading in place of a
                 // category name.
                 ViewBag.ServiceName ="All Services";
@@ -49,10 +49,10 @@ namespace Urbans.Controllers
             {
                 // Here data is a category Id, used both to filter services and to find the heading
                 // name.
-                var ar = ub.Mst_Services.Where(x => x.CategoryID == data).ToList();
+                var services = ub.Mst_Services.Where(x => x.CategoryID == data).ToList();
                 var category = ub.Mst_Category.Where(x => x.Id == data).FirstOrDefault();
                 if (category == null) return HttpNotFound();
-                ViewBag.List = ar;
+                ViewBag.List = services;
                 ViewBag.ServiceName = category.Categories;
                 return View();
             }
