@@ -24,10 +24,10 @@ namespace Urbans.Controllers
             try
             {
 
-                Boolean authen = urban.Mst_LoginDetails.Where(u => u.Email == model.Email).AsEnumerable().Any(u => Crypto.VerifyHashedPassword(u.Password, model.Password ?? ""));
+                var customer = urban.Mst_LoginDetails.Where(x => x.Email == model.Email).AsEnumerable().FirstOrDefault(x => Crypto.VerifyHashedPassword(x.Password, model.Password ?? ""));
+                Boolean authen = customer != null;
                 if (authen)
                 {
-                    var customer = urban.Mst_LoginDetails.Where(x => x.Email == model.Email).AsEnumerable().FirstOrDefault(x => Crypto.VerifyHashedPassword(x.Password, model.Password ?? ""));
                     Session["UserDetails"] = customer;
                     System.Web.Security.FormsAuthentication.SetAuthCookie(customer.Name, false);
                     return RedirectToAction("Index", "Home");
@@ -57,6 +57,7 @@ namespace Urbans.Controllers
         {
             try
             {
+                string passwordHash = Crypto.HashPassword(Model.Password ?? "");
                 using (var tran = urban.Database.BeginTransaction())
                 {
                     try
@@ -65,7 +66,7 @@ namespace Urbans.Controllers
                         {
                             Email = Model.Email,
                             PName = Model.PName,
-                            Password = Crypto.HashPassword(Model.Password ?? ""),
+                            Password = passwordHash,
                             Phone = Model.Phone
                         };
                         urban.Mst_ProviderSignin.Add(pro);
@@ -75,7 +76,7 @@ namespace Urbans.Controllers
                             Mst_LoginDetails loginDetails = new Mst_LoginDetails
                             {
                                 Name=Model.PName,
-                                Password = Crypto.HashPassword(Model.Password ?? ""),
+                                Password = passwordHash,
                                 Phone = Model.Phone,
                                 Email = Model.Email,
                                 IsProvider = true
@@ -118,6 +119,7 @@ namespace Urbans.Controllers
         {
             try
             {
+                string passwordHash = Crypto.HashPassword(Model.Password ?? "");
                 using (var tran = urban.Database.BeginTransaction())
                 {
                     try
@@ -126,7 +128,7 @@ namespace Urbans.Controllers
                         {
                             Email = Model.Email,
                             Name = Model.Name,
-                            Password = Crypto.HashPassword(Model.Password ?? ""),
+                            Password = passwordHash,
                             Phone = Model.Phone
                         };
                         urban.Mst_UserSignin.Add(userSignin);
@@ -136,7 +138,7 @@ namespace Urbans.Controllers
                             Mst_LoginDetails loginDetails = new Mst_LoginDetails
                             {
                                 Name = Model.Name,
-                                Password = Crypto.HashPassword(Model.Password ?? ""),
+                                Password = passwordHash,
                                 Phone = Model.Phone,
                                 Email = Model.Email,
                                 IsProvider = false
